@@ -112,7 +112,8 @@ namespace FindExport
             // The temp folder sits at the root of the system drive. It is named after the process
             // name and id, e.g. "C:\FindExport1234\", so two running instances don't share temp
             // files.
-            string szSystemRootFolder = Path.GetPathRoot(szSystemFolder); // driver name
+            // Mono gives an empty system folder: the separator added makes its root "/".
+            string szSystemRootFolder = Path.GetPathRoot(szSystemFolder + Path.DirectorySeparatorChar); // driver name
 
             Process CurProc = Process.GetCurrentProcess();
             string szName = CurProc.ProcessName;
