@@ -86,9 +86,9 @@ namespace FindExport
         string m_szToolTipLabel = "Exported by : ";
         /// <summary>
         /// Holds the build of the file being processed. CleanUpDumpbinFile sets it and EnumSection
-        /// reads it back from the [BUILD] section. It is not reset between files.
+        /// reads it back from the [BUILD] section. Each file starts from DEFAULT_BUILD.
         /// </summary>
-        string m_szBuild = "WIN32";
+        string m_szBuild = DEFAULT_BUILD;
         Process pDumpbin;
         string[] m_files;
         /// <summary>
@@ -149,10 +149,10 @@ namespace FindExport
 
                                 if(a_szSection == EXPORT_SECTION)
                                 {
-                                    // This assumes dumpbin's fixed-width ordinal, hint and RVA
-                                    // columns take 16 characters. What remains is the function
-                                    // name.
-                                    szLine = szLine.Substring(16); // eliminate the address part = only keep the function
+                                    // After the ordinal come the hint (5 characters with its
+                                    // space), the RVA (9) and one space. What remains is the
+                                    // function name.
+                                    szLine = szLine.Substring(szLine.IndexOf(' ') + 15); // eliminate the address part = only keep the function
                                         
                                     // Perform filtering if required
                                     bDataSet = false;
@@ -218,10 +218,11 @@ namespace FindExport
             // The intermediate file sits next to the output file, inside the temp folder.
             szTempFileName = Path.GetDirectoryName(szOutPathFile) + "\\" + szTempFileName;
 
-            bool bIncludeLine = false; // if line to determine if the passed line is to be included or not (lines that are out of interest)
+            bool bIncludeLine = true; // if line to determine if the passed line is to be included or not (lines that are out of interest)
             bool bHasDependecy=false;
             bool bHasBuildMFCSet=false;
             bool bHasBuildWIN32Set=false;
+            m_szBuild = DEFAULT_BUILD;
 
             try
             {
@@ -234,12 +235,13 @@ namespace FindExport
 
                         while ((szLine = sr.ReadLine()) != null) // line by line
                         {
+                            // The export section's intro lines, up to the column header, are dropped
                             if(szLine.Contains(DUMP_EXPORT_SECTION))
-                                bIncludeLine = true;
+                                bIncludeLine = false;
                             if(szLine.Contains(DUMP_RVA_SECTION))
                             {
                                 szLine = EXPORT_SECTION;
-                                bIncludeLine = false;
+                                bIncludeLine = true;
                             }
 
                             if(szLine.Contains(DUMP_DEPENDENCY_SECTION))
@@ -248,8 +250,8 @@ namespace FindExport
                                 bHasDependecy = true;
                             }
 
-                            // Delay-load dependencies are not listed as dependencies, so their
-                            // header line is dropped.
+                            // Only the delay-load header line is dropped, so the delay-load
+                            // names join the dependency list.
                             if(szLine.Contains(DUMP_DELAYLOAD_SECTION))
                                 continue;
 
@@ -305,8 +307,8 @@ namespace FindExport
                     }
                     // Write build entry
                     sw.WriteLine(BUILD_SECTION);
-                    // Always written, even when nothing matched. In that case it is whatever
-                    // m_szBuild already held.
+                    // Always written, even when nothing matched. In that case it is
+                    // DEFAULT_BUILD.
                     sw.WriteLine(m_szBuild);
                 }                    
             }
