@@ -25,7 +25,7 @@ namespace Dumpbin
             }
 
             using (PEReader pe = new PEReader(File.OpenRead(szFile)))
-            using (StreamWriter sw = szOutFile == null ? new StreamWriter(Console.OpenStandardOutput()) : new StreamWriter(szOutFile))
+            using (StreamWriter sw = new StreamWriter(szOutFile))
             {
                 PEHeader header = pe.PEHeaders.PEHeader;
                 sw.WriteLine();
