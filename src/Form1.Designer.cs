@@ -117,7 +117,7 @@ namespace FindExport
             // 
             // copyToolStripMenuItem
             // 
-            this.copyToolStripMenuItem.Image = global::FindExport.Properties.Resources.Icon2698;
+            this.copyToolStripMenuItem.Image = global::FindExport.Properties.Resources.CopyFunctionName;
             this.copyToolStripMenuItem.Name = "copyToolStripMenuItem";
             this.copyToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
             this.copyToolStripMenuItem.Text = "Copy function name";
@@ -125,7 +125,7 @@ namespace FindExport
             // 
             // copyFilePathToolStripMenuItem
             // 
-            this.copyFilePathToolStripMenuItem.Image = global::FindExport.Properties.Resources.Icon4782;
+            this.copyFilePathToolStripMenuItem.Image = global::FindExport.Properties.Resources.CopyFilePath;
             this.copyFilePathToolStripMenuItem.Name = "copyFilePathToolStripMenuItem";
             this.copyFilePathToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
             this.copyFilePathToolStripMenuItem.Text = "Copy File Path";
@@ -133,7 +133,7 @@ namespace FindExport
             // 
             // copyAllLinesToolStripMenuItem
             // 
-            this.copyAllLinesToolStripMenuItem.Image = global::FindExport.Properties.Resources.Icon4909;
+            this.copyAllLinesToolStripMenuItem.Image = global::FindExport.Properties.Resources.CopyAllLines;
             this.copyAllLinesToolStripMenuItem.Name = "copyAllLinesToolStripMenuItem";
             this.copyAllLinesToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
             this.copyAllLinesToolStripMenuItem.Text = "Copy selected Line(s)";

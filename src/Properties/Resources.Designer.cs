@@ -21,19 +21,19 @@ namespace FindExport.Properties
             }
         }
 
-        internal static global::System.Drawing.Bitmap Icon2698
+        internal static global::System.Drawing.Bitmap CopyFunctionName
         {
-            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Icon2698"); }
+            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("CopyFunctionName"); }
         }
 
-        internal static global::System.Drawing.Bitmap Icon4782
+        internal static global::System.Drawing.Bitmap CopyFilePath
         {
-            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Icon4782"); }
+            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("CopyFilePath"); }
         }
 
-        internal static global::System.Drawing.Bitmap Icon4909
+        internal static global::System.Drawing.Bitmap CopyAllLines
         {
-            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Icon4909"); }
+            get { return (global::System.Drawing.Bitmap)ResourceManager.GetObject("CopyAllLines"); }
         }
     }
 }
