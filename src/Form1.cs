@@ -214,9 +214,8 @@ namespace FindExport
         // Eliminate useless intro data of dumpbin generated file
         private void CleanUpDumpbinFile(string szOutPathFile)
         {
-            string szTempFileName = INFILE; // temporary name for file in
             // The intermediate file sits next to the output file, inside the temp folder.
-            szTempFileName = Path.GetDirectoryName(szOutPathFile) + "\\" + szTempFileName;
+            string szTempFileName = Path.GetDirectoryName(szOutPathFile) + "\\" + INFILE; // temporary name for file in
 
             bool bIncludeLine = true; // if line to determine if the passed line is to be included or not (lines that are out of interest)
             bool bHasDependecy=false;
@@ -273,10 +272,9 @@ namespace FindExport
                                     if(bHasDependecy && !bHasBuildMFCSet)
                                     {
                                         // MFC set 
-                                        szTempLine = szLine;
                                         // Dependency names can appear in any case, so they are
                                         // lowercased before comparing.
-                                        szTempLine = szTempLine.ToLower();
+                                        szTempLine = szLine.ToLower();
                                         if(szTempLine.Contains(MFC_DBG_FILE1)||szTempLine.Contains(MFC_DBG_FILE2)||szTempLine.Contains(MFC_DBG_FILE3))
                                         {
                                             m_szBuild = MFC_DBG_BUILD;
@@ -490,7 +488,7 @@ namespace FindExport
                 {
                     Directory.Delete(szTempFolder, true);
                 }
-                DirectoryInfo di = Directory.CreateDirectory(szTempFolder);
+                Directory.CreateDirectory(szTempFolder);
             }
             catch (System.Exception ex)
             {
@@ -609,7 +607,7 @@ namespace FindExport
 
         private void OndragItem(object sender, DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(DataFormats.FileDrop, false) == true)
+            if (e.Data.GetDataPresent(DataFormats.FileDrop, false))
                 e.Effect = DragDropEffects.All;
         }
 
@@ -703,20 +701,18 @@ namespace FindExport
         {
             // Each selected row becomes function, path and build joined by "=====>>", e.g.
             // "RegOpenKeyExW=====>>C:\x.dll=====>>WIN32".
-            string szDataSeparation = LOG_TAG;
-
             int nCount = listView1.SelectedItems.Count;
             string szAllLines = NULL_STRING;
 
             for (int nIndex = 0; nIndex < nCount; nIndex++)
             {
                 if (nIndex == 0)
-                    szAllLines = listView1.SelectedItems[nIndex].SubItems[0].Text + szDataSeparation +
-                                    listView1.SelectedItems[nIndex].SubItems[1].Text + szDataSeparation +
+                    szAllLines = listView1.SelectedItems[nIndex].SubItems[0].Text + LOG_TAG +
+                                    listView1.SelectedItems[nIndex].SubItems[1].Text + LOG_TAG +
                                     listView1.SelectedItems[nIndex].SubItems[2].Text;
                 else
-                    szAllLines += System.Environment.NewLine + listView1.SelectedItems[nIndex].SubItems[0].Text + szDataSeparation +
-                                                               listView1.SelectedItems[nIndex].SubItems[1].Text + szDataSeparation +
+                    szAllLines += System.Environment.NewLine + listView1.SelectedItems[nIndex].SubItems[0].Text + LOG_TAG +
+                                                               listView1.SelectedItems[nIndex].SubItems[1].Text + LOG_TAG +
                                                                listView1.SelectedItems[nIndex].SubItems[2].Text;
             }
 
@@ -775,7 +771,6 @@ namespace FindExport
         // Save listview content to file
         private void OnSaveListContextMenu(object sender, EventArgs e)
         {
-            string szDataSeparation = LOG_TAG;
             int nCount = listView1.Items.Count;
             string szLine = NULL_STRING;
             string szFilePath;
@@ -801,8 +796,8 @@ namespace FindExport
                         {
                             // Uses the same separator format as the copy handler, with one list
                             // row per file line.
-                            szLine =  listView1.Items[nIndex].Text + szDataSeparation + 
-                                     listView1.Items[nIndex].SubItems[1].Text + szDataSeparation + 
+                            szLine =  listView1.Items[nIndex].Text + LOG_TAG + 
+                                     listView1.Items[nIndex].SubItems[1].Text + LOG_TAG + 
                                      listView1.Items[nIndex].SubItems[2].Text;
 
                             sw.WriteLine(szLine);
